@@ -337,6 +337,7 @@ public class MainScript : MonoBehaviour
 	void ShareFacebookChanged(bool selected)
 	{
 		shareOnFacebook = selected ? 1 : 0;
+		PlayerPrefs.SetInt("shareOnFacebook", shareOnFacebook);
 	}
 	
 	private bool Range(float rValue, Vector2 rRange)
