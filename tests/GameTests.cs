@@ -223,12 +223,30 @@ public class GameTests
 	}
 
 	[Fact]
-	public void TheMenusActionsReachTheGame()
+	public void ThePlayersNameIsKept()
 	{
-		Play("ARCADE", "name Ali Veli", "share 0", "adclick banner", "adclick interstitial", "loading");
+		Play("ARCADE", "name Ali Veli");
 		Assert.Equal("Ali Veli", PlayerPrefs.GetString("PlayerName", ""));
+	}
+
+	[Fact]
+	public void TheFacebookCheckboxIsKept()
+	{
+		Play("ARCADE", "share 0");
 		Assert.Equal(0, PlayerPrefs.GetInt("shareOnFacebook", 1));
+	}
+
+	[Fact]
+	public void AdTapsAreLogged()
+	{
+		Play("ARCADE", "adclick banner", "adclick interstitial");
 		Assert.Equal(new[] { "event ADS/Clicked/banner", "event ADS/Clicked/interstitial" }, m.analytics.hits.Skip(1));
+	}
+
+	[Fact]
+	public void TheLoadingPanelShowsAndHides()
+	{
+		Play("ARCADE", "loading");
 		Assert.True(Loading.aktifmi());
 		scene.Do("loaded");
 		Assert.False(Loading.aktifmi());
