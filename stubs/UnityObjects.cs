@@ -61,7 +61,7 @@ namespace UnityEngine
 				scene.Add(this);
 		}
 
-		public bool activeInHierarchy { get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		internal bool activeInHierarchy { get { return activeSelf && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActive(bool value) { activeSelf = value; }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
@@ -203,10 +203,10 @@ namespace UnityEngine
 		}
 	}
 
+	// nothing renders here
 	public class Material : Object
 	{
-		public Color color;
-		public void SetColor(string propertyName, Color value) { color = value; }
+		public void SetColor(string propertyName, Color value) { }
 	}
 
 	public class Renderer : Component
