@@ -232,7 +232,8 @@ namespace UnityEngine
 
 	public class AnimationState
 	{
-		public float speed = 1f, length = 1f, time;
+		public float speed = 1f, length = 1f;
+		internal float time;
 		// the animation event at the clip's end: a message to the object's scripts
 		public string endMessage;
 	}

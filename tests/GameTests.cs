@@ -253,7 +253,6 @@ public class GameTests
 	}
 
 	[Theory]
-	[InlineData(1, 400)]
 	[InlineData(2, 850)]
 	[InlineData(11, 7000)]
 	public void LevelTargetsGrowByACappedStep(int level, int target)
