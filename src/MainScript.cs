@@ -182,7 +182,7 @@ public class MainScript : MonoBehaviour
 		bool showCrowd = Screen.height > 480;
 		
 		if(showCrowd){
-			GameObject crowd = (GameObject)Instantiate(Resources.Load("Seyirciler") as GameObject, new Vector3(0, 0, 50), Quaternion.identity);
+			GameObject crowd = (GameObject)Instantiate(Resources.Load("Seyirciler"), new Vector3(0, 0, 50), Quaternion.identity);
 			crowd.AddComponent<CombineChildren>();
 		}
 		
@@ -229,7 +229,7 @@ public class MainScript : MonoBehaviour
 			
 			timeLeft.text = string.Format("{0:00}", ballCounter);
 			
-			rightPanel.transform.Find("time_label").transform.GetComponent<UILabel>().text = "Ball Left";
+			rightPanel.transform.Find("time_label").GetComponent<UILabel>().text = "Ball Left";
 			target.GetComponent<MeshRenderer>().enabled = false;
 		}
 			
@@ -317,7 +317,7 @@ public class MainScript : MonoBehaviour
 		if(shootCalculated)
 			return;
 		
-		float shootPos = (( (float)lastTouchY - ((float)screenSize.y / 3) ) / ((float)screenSize.y * 66f/100));
+		float shootPos = (( lastTouchY - (screenSize.y / 3) ) / (screenSize.y * 66f/100));
 		hedef.transform.position = new Vector3(hedef.transform.position.x, shootPos * 4f, hedef.transform.position.z);
 		shootCalculated = true;
 		yonBaslat = true;
@@ -440,7 +440,7 @@ public class MainScript : MonoBehaviour
 					
 					if(shootCalculated)
 					{
-						float newPosY = (float)dragSpeed.y/Screen.height * 1.25f;
+						float newPosY = dragSpeed.y/Screen.height * 1.25f;
 						hedef.transform.position = new Vector3(oldPos.x + newPos / Screen.width * 5, oldPos.y + newPosY, oldPos.z);
 					}
 					else
@@ -584,7 +584,7 @@ public class MainScript : MonoBehaviour
 		if(touX < 0)
 				firstAngle = -firstAngle;
 		
-		shootPosition = (float)touTan * 7;
+		shootPosition = touTan * 7;
 		
 		hedef.transform.position = new Vector3(shootPosition, 4f, hedef.transform.position.z);
 		
@@ -659,7 +659,7 @@ public class MainScript : MonoBehaviour
 		ball.rigidbody.transform.position = ballStart.position;
 		ball.rigidbody.transform.LookAt(ballTarget);
 		
-		ball.transform.Find("ball").transform.eulerAngles = new Vector3(0,0,0);
+		ball.transform.Find("ball").eulerAngles = new Vector3(0,0,0);
 		
 		camContainer.transform.localEulerAngles = new Vector3(0,0,0);
 		
@@ -856,7 +856,7 @@ public class MainScript : MonoBehaviour
 	
 	void CreateFootballer(Vector3 pos)
 	{ 
-		GameObject clone = (GameObject)((Instantiate(Resources.Load("Footballer")) as GameObject));
+		GameObject clone = (GameObject)Instantiate(Resources.Load("Footballer"));
 		clone.name = "Footballer";
 		clone.transform.position = new Vector3(pos.x, 0, pos.z);
 		clone.transform.LookAt(ball.transform);
@@ -880,7 +880,7 @@ public class MainScript : MonoBehaviour
 
 		shootEnded = true;
 		
-		UnityEngine.Color color;
+		Color color;
 		if(currentBoard == "TIME ATTACK")
 		{
 			if(sec > -1)
@@ -915,7 +915,7 @@ public class MainScript : MonoBehaviour
 				if(addition >= 3)
 					color = new Color(0f, 0.95f, 0f, 1);
 				else
-					color = new UnityEngine.Color(1, 1, 1, 1);
+					color = new Color(1, 1, 1, 1);
 				
 				int goalTime = (int)(Time.time - startTime);
 				int timeLeft = (int)(timer - Time.time);
@@ -950,7 +950,7 @@ public class MainScript : MonoBehaviour
 				if(sec > 0)
 					color = new Color(0f, 0.95f, 0f, 1);
 				else
-					color = new UnityEngine.Color(1, 1, 1, 1);
+					color = new Color(1, 1, 1, 1);
 				
 				int goalTime = (int)(Time.time - startTime);
 				int timeLeft = (int)(timer - Time.time);
@@ -1020,7 +1020,7 @@ public class MainScript : MonoBehaviour
 				if(xScore / level >= 30)
 					color = new Color(0f, 0.95f, 0f, 1);
 				else
-					color = new UnityEngine.Color(1, 1, 1, 1);
+					color = new Color(1, 1, 1, 1);
 				
 				scoreData = scoreData + ballCounter + ":" + getScore();
 				
