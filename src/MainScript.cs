@@ -919,9 +919,9 @@ public class MainScript : MonoBehaviour
 				
 				int goalTime = (int)(Time.time - startTime);
 				int timeLeft = (int)(timer - Time.time);
-				int scoreLeft = getScore();
+				int currentScore = getScore();
 				
-				scoreData = scoreData + goalTime + ":" + timeLeft + ":" + scoreLeft + "-";
+				scoreData = scoreData + goalTime + ":" + timeLeft + ":" + currentScore + "-";
 			}
 			else
 			{
@@ -954,9 +954,9 @@ public class MainScript : MonoBehaviour
 				
 				int goalTime = (int)(Time.time - startTime);
 				int timeLeft = (int)(timer - Time.time);
-				int scoreLeft = getScore();
+				int currentScore = getScore();
 				
-				scoreData = scoreData + goalTime + ":" + timeLeft + ":" + scoreLeft + "-";
+				scoreData = scoreData + goalTime + ":" + timeLeft + ":" + currentScore + "-";
 			}
 			else
 			{
@@ -978,9 +978,9 @@ public class MainScript : MonoBehaviour
 				
 				int goalTime = (int)(Time.time - startTime);
 				int timeLeft = (int)(timer - Time.time);
-				int scoreLeft = getScore();
+				int currentScore = getScore();
 				
-				scoreData = scoreData + goalTime + ":" + timeLeft + ":" + scoreLeft + "-";
+				scoreData = scoreData + goalTime + ":" + timeLeft + ":" + currentScore + "-";
 				
 			}
 			else
